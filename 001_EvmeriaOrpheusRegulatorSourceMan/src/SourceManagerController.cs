@@ -6,7 +6,7 @@ using Evmeria.Orpheus.Service.Logging;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.IO;
 using System.IO.Compression; //add reference System.IO.Compression.FileSystem
 using System.Linq;
@@ -121,7 +121,7 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
             {
                 i++;
                 LogWriter.LogInfomationMsg(string.Format("Processing jobs {0} of {1}", i, jobArray.Length), Name);
-                job.JobType = global::Evmeria.Orpheus.Regulator.ServiceReference.RepositoryService.JobType.Software;
+                job.JobType = global::Evmeria.Orpheus.Regulator.ServiceReference.RepositoryService.JobType.Deployment;
 
                 try
                 {
@@ -183,7 +183,7 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
                     int? logItemId = null;
                     LogWriter.Log(string.Format("{1} : {0}, Failed to install. \r\nError: {2}", fullFileName, i, ex.ToString()), Name, EventLogEntryType.Error, ref logItemId);
 
-                    job.Status = ServiceReference.RepositoryService.StatusType.FailedToInstall;
+                    job.Status = ServiceReference.RepositoryService.StatusType.Error;
                     job.LogItemID = logItemId;
                     client.UpdateStatus(job);
                 }

@@ -29,18 +29,6 @@ namespace Evmeria.Orpheus.Regulator.ServiceReference.RepositoryService {
         public RepositoryServiceCentralClient() {
         }
         
-        public RepositoryServiceCentralClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
-        }
-        
-        public RepositoryServiceCentralClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
-        }
-        
-        public RepositoryServiceCentralClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
-        }
-        
         public RepositoryServiceCentralClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(binding, remoteAddress) {
         }

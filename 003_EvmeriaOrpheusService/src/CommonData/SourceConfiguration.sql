@@ -1,0 +1,1 @@
+CREATE TABLE SourceConfiguration (SourceID int, Name nvarchar(100), Value nvarchar(400));
