@@ -29,9 +29,9 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
             get => downloadLocation;
             set
             {
-                if (!value.EndsWith(@"\"))
+                if (!value.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    downloadLocation = string.Format(@"{0}\", value);
+                    downloadLocation = string.Format("{0}{1}", value, Path.DirectorySeparatorChar);
                 }
                 else
                 {
@@ -47,9 +47,9 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
             {
                 if (!string.IsNullOrWhiteSpace(value))
                 {
-                    if (!value.EndsWith(@"\"))
+                    if (!value.EndsWith(Path.DirectorySeparatorChar.ToString()))
                     {
-                        regulatorRecycleBin = string.Format(@"{0}\", value);
+                        regulatorRecycleBin = string.Format("{0}{1}", value, Path.DirectorySeparatorChar);
                     }
                     else
                     {
@@ -133,7 +133,7 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
                         job.JobComponentGUID = string.Format("{0}.{1}", job.JobComponentGUID, extension);
                     }
 
-                    //Make sure the environment variable ends with a backslash, DownloadLocation ensures that!
+                    //Make sure the environment variable ends with a directory separator, DownloadLocation ensures that!
                     fullFileName = string.Format("{0}{1}", this.DownloadLocation, job.JobComponentGUID);
 
                     LogWriter.LogInfomationMsg(string.Format("{2} : Saving '{1}' to '{0}'", fullFileName, job.JobComponentGUID, i), Name);
