@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 
 namespace Evmeria.Orpheus.Tests
@@ -127,21 +128,28 @@ namespace Evmeria.Orpheus.Tests
 
         public StandIn(string projectFolder, string assemblyName, params string[] args)
         {
+            TaskCompletionSource<bool> ready = new TaskCompletionSource<bool>();
             this.process = Processes.Start(Processes.OutputOf(projectFolder), assemblyName, null, args);
             this.process.ErrorDataReceived += (s, e) => { lock (this.output) { this.output.AppendLine(e.Data); } };
+            this.process.OutputDataReceived += (s, e) =>
+            {
+                lock (this.output)
+                {
+                    this.output.AppendLine(e.Data);
+                }
+                if (e.Data == null || e.Data.Contains("ready"))
+                {
+                    ready.TrySetResult(e.Data != null);
+                }
+            };
             this.process.BeginErrorReadLine();
+            this.process.BeginOutputReadLine();
 
-            string line;
-            while ((line = this.process.StandardOutput.ReadLine()) != null && !line.Contains("ready"))
+            if (!ready.Task.Wait(60000) || !ready.Task.Result)
             {
-                this.output.AppendLine(line);
-            }
-            if (line == null)
-            {
+                this.Dispose();
                 throw new InvalidOperationException(string.Format("{0} did not start: {1}", assemblyName, this.Output));
             }
-            this.process.OutputDataReceived += (s, e) => { lock (this.output) { this.output.AppendLine(e.Data); } };
-            this.process.BeginOutputReadLine();
         }
 
         public string Output
