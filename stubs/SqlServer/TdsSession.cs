@@ -318,7 +318,7 @@ namespace Evmeria.Orpheus.Stubs.SqlServer
 
         /// <summary>
         /// Writes the current result set: its rows are read first so that each column gets the type of its
-        /// values (int or bigint for integers as they fit, float, nvarchar(max) for text, varbinary(max) for blobs).
+        /// values (int or bigint for integers as they fit, nvarchar(max) for all else).
         /// </summary>
         private static void WriteResult(BinaryWriter writer, SqliteDataReader reader, byte done)
         {
@@ -326,8 +326,8 @@ namespace Evmeria.Orpheus.Stubs.SqlServer
             Type[] types = new Type[count];
             for (int i = 0; i < count; i++)
             {
-                // The type of the declared column, for a column of no values; blob (no declared type) as text.
-                types[i] = reader.GetFieldType(i) == typeof(byte[]) ? typeof(string) : reader.GetFieldType(i);
+                // The type of the declared column, for a column of no values.
+                types[i] = reader.GetFieldType(i);
             }
             List<object[]> rows = new List<object[]>();
             while (reader.Read())
@@ -361,16 +361,6 @@ namespace Evmeria.Orpheus.Stubs.SqlServer
                 {
                     writer.Write((byte)0x26);
                     writer.Write((byte)(wide[i] ? 8 : 4));
-                }
-                else if (types[i] == typeof(double))
-                {
-                    writer.Write((byte)0x6D);
-                    writer.Write((byte)8);
-                }
-                else if (types[i] == typeof(byte[]))
-                {
-                    writer.Write((byte)0xA5);
-                    writer.Write((ushort)0xFFFF);
                 }
                 else
                 {
@@ -411,14 +401,6 @@ namespace Evmeria.Orpheus.Stubs.SqlServer
                     writer.Write((int)(long)value);
                 }
             }
-            else if (type == typeof(double))
-            {
-                writer.Write((byte)(isNull ? 0 : 8));
-                if (!isNull)
-                {
-                    writer.Write((double)value);
-                }
-            }
             else if (isNull)
             {
                 writer.Write(ulong.MaxValue);
@@ -426,7 +408,7 @@ namespace Evmeria.Orpheus.Stubs.SqlServer
             else
             {
                 // A PLP value: total length, one chunk, then the terminating chunk of length 0.
-                byte[] data = value as byte[] ?? Encoding.Unicode.GetBytes(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+                byte[] data = Encoding.Unicode.GetBytes(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
                 writer.Write((ulong)data.Length);
                 if (data.Length > 0)
                 {
