@@ -36,7 +36,7 @@ namespace Evmeria.Orpheus.Tests
         }
 
         /// <summary>
-        /// The plain client (CreateClient(false)) gets the practice's job over http, and reports it downloaded.
+        /// The plain client (CreateClient(false)) gets the practice's job over http, and over https too, and reports it downloaded.
         /// </summary>
         [Fact]
         public void PlainClientListsAndReportsJobs()
@@ -46,6 +46,12 @@ namespace Evmeria.Orpheus.Tests
             string output = RepositoryClientTests.RunExample(this.regulator.PlainUrl, this.regulator.CertificateFile, "repository", "P-PLAIN", "plain");
 
             this.AssertListedAndReported(output, "job-plain", size);
+
+            size = this.regulator.AddJob("P-PLAIN-HTTPS", "job-plain-https");
+
+            output = RepositoryClientTests.RunExample(this.regulator.SecureUrl, this.regulator.CertificateFile, "repository", "P-PLAIN-HTTPS", "plain");
+
+            this.AssertListedAndReported(output, "job-plain-https", size);
         }
 
         /// <summary>

@@ -44,14 +44,18 @@ namespace Evmeria.Orpheus.Regulator.ServiceReference
         #endregion
 
         /// <summary>
-        /// Plain binding with no security, so clients built with it get no credentials. In buffered
-        /// mode WCF requires MaxBufferSize to equal MaxReceivedMessageSize, so change both
-        /// together.
+        /// Plain binding with no message security, so clients built with it get no credentials; an
+        /// https serviceUri gets transport security only. In buffered mode WCF requires
+        /// MaxBufferSize to equal MaxReceivedMessageSize, so change both together.
         /// </summary>
         protected Binding CreateBasicHttpBinding()
         {
             return new BasicHttpBinding()
             {
+                Security =
+                {
+                    Mode = new Uri(serviceUri).Scheme == Uri.UriSchemeHttps ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None
+                },
                 AllowCookies = false,
                 CloseTimeout = new TimeSpan(0, 5, 0),
                 OpenTimeout = new TimeSpan(0, 5, 0),
@@ -141,6 +145,7 @@ namespace Evmeria.Orpheus.Regulator.ServiceReference
             ChannelFactory<IRepositoryServiceCentral> channelFactory = new ChannelFactory<IRepositoryServiceCentral>(binding);
 
             clientCentral = channelFactory.CreateChannel(address);
+            channelFactory.Close();
             RepositoryServiceCentralClient client = new RepositoryServiceCentralClient(
             binding,
             address);
@@ -199,6 +204,7 @@ namespace Evmeria.Orpheus.Regulator.ServiceReference
             ChannelFactory<IRepositoryService> channelFactory = new ChannelFactory<IRepositoryService>(binding);
 
             client = channelFactory.CreateChannel(address);
+            channelFactory.Close();
             RepositoryServiceClient clientDynamic = new RepositoryServiceClient(
             binding,
             address);

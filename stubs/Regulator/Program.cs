@@ -1,7 +1,7 @@
 // Stand-in for the Regulator's repository service, for this project's tests and runs: a SOAP
 // endpoint on the loopback (SOAP 1.2 with WS-Addressing and a WS-Security user name over https
-// for the secure client, SOAP 1.1 over http for the plain one) serving the jobs of a folder and
-// recording the statuses reported back.
+// for the secure client, SOAP 1.1 over http or https for the plain one) serving the jobs of a
+// folder and recording the statuses reported back.
 namespace Evmeria.Orpheus.Stubs.Regulator
 {
     using System;

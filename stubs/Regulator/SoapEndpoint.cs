@@ -14,7 +14,7 @@ namespace Evmeria.Orpheus.Stubs.Regulator
 
     /// <summary>
     /// The SOAP side of the stand-in: SOAP 1.2 with WS-Addressing 1.0 and a WS-Security user name
-    /// token on https, SOAP 1.1 with the SOAPAction header on http; document/literal wrapped
+    /// token on https, SOAP 1.1 with the SOAPAction header on http or https; document/literal wrapped
     /// messages of the repository contracts in the namespace http://tempuri.org/.
     /// </summary>
     internal sealed class SoapEndpoint
@@ -41,11 +41,11 @@ namespace Evmeria.Orpheus.Stubs.Regulator
         }
 
         /// <summary>
-        /// Answers one SOAP request: the secure form on https, the plain form on http.
+        /// Answers one SOAP request: the secure form for SOAP 1.2 on https, else the plain form.
         /// </summary>
         public async Task HandleAsync(HttpContext context)
         {
-            bool secure = context.Request.IsHttps;
+            bool secure = context.Request.IsHttps && context.Request.ContentType?.StartsWith("application/soap+xml") == true;
             XNamespace soap = secure ? SoapEndpoint.Soap12 : SoapEndpoint.Soap11;
             string messageId = null;
             string replyAction;
