@@ -89,19 +89,22 @@ namespace Evmeria.Orpheus.Tests
                     + string.Format("<Assembly Index=\"3\" Name=\"run.sh\" FileType=\"exe\" DeploymentLocation=\"{0}\" Executable=\"true\" />", target)
                     + string.Format("<Assembly Index=\"1\" Name=\"create.sql\" FileType=\".SQL\" DeploymentLocation=\"{0}\" Executable=\"true\" />", target)
                     + "<Assembly Index=\"4\" Name=\"Tool.dll\" FileType=\"dll\" />"
+                    + "<Assembly Index=\"5\" Name=\"third.sql\" FileType=\"sql\" Executable=\"true\" />"
                     + "</Assemblies></JobManifest>";
                 run.AddJob("manifest",
                     ("job.manifest", Encoding.UTF8.GetBytes(manifest)),
                     ("insert.sql", Encoding.UTF8.GetBytes("INSERT INTO Ordered VALUES ('second');")),
                     ("run.sh", Encoding.UTF8.GetBytes("#!/bin/sh\necho ran > \"$(dirname \"$0\")/ran.txt\"\n")),
                     ("create.sql", Encoding.UTF8.GetBytes("CREATE TABLE Ordered (Name nvarchar(50));")),
-                    ("Tool.dll", Library("Tool", "1.0.0.0")));
+                    ("Tool.dll", Library("Tool", "1.0.0.0")),
+                    ("third.sql", Encoding.UTF8.GetBytes("INSERT INTO Ordered VALUES ('third');")));
 
                 run.Start(("DATABASENAME", "P1"), ("DOWNLOADLOCATION", run.Download));
 
-                Assert.Equal(new[] { "second" }, run.Query("SELECT Name FROM Ordered"));
+                Assert.Equal(new[] { "second", "third" }, run.Query("SELECT Name FROM Ordered"));
                 Assert.True(File.Exists(Path.Combine(target, "create.sql")));
                 Assert.True(File.Exists(Path.Combine(run.ProgramFolder, "Tool.dll")));
+                Assert.True(File.Exists(Path.Combine(run.ProgramFolder, "third.sql")));
                 Assert.True(SpinWait.SpinUntil(() => File.Exists(Path.Combine(target, "ran.txt")), 10000));
                 Assert.Equal(new[] { "Downloaded", "Installed" }, run.Statuses().Select(e => e.Status));
             }

@@ -69,7 +69,7 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
                     if (!retVal)
                     {
                         LogWriter.Log(string.Format("{1} : Version check : File '{2}' V{3} >= File '{0}' V{4} - Moving file '{0}' to RegulatorRecycleBin.", fi.FullName, jobCount, fiTemp.FullName, _TempFileVersion, TargetFileVersion), this._SourceName, EventLogEntryType.Information);
-                        string _NewName = string.Format("{0}_{1}", entry.Name, DateTime.Now.ToString("yyyyMMdd_hhmmss"));
+                        string _NewName = string.Format("{0}_{1}", entry.Name, DateTime.Now.ToString("yyyyMMdd_HHmmss"));
                         fi.MoveTo(Path.Combine(_RegulatorRecycleBin, _NewName));
 
                         retVal = true;
@@ -142,10 +142,12 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
             connetionString = ConfigurationManager.AppSettings["DBConnection"];
             string script = File.ReadAllText(filePath);
 
-            SqlConnection conn = new SqlConnection(connetionString);
-            ServerConnection srvConn = new ServerConnection(conn);
-            Server server = new Server(srvConn);
-            server.ConnectionContext.ExecuteNonQuery(script);
+            using (SqlConnection conn = new SqlConnection(connetionString))
+            {
+                ServerConnection srvConn = new ServerConnection(conn);
+                Server server = new Server(srvConn);
+                server.ConnectionContext.ExecuteNonQuery(script);
+            }
         }
     }
 }

@@ -77,6 +77,12 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
         {
             foreach (ZipArchiveEntry entry in this.ZipFile.Entries)
             {
+                //A folder entry has no name and nothing to extract
+                if (entry.Name.Length == 0)
+                {
+                    continue;
+                }
+
                 string targetPath = this.DefaultTargetDirectory;
                 FileInfo fiTemp = new FileInfo(Path.Combine(this.TempDownloadLocation, entry.Name));
                 entry.ExtractToFile(fiTemp.FullName, true);
@@ -87,6 +93,11 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
                     if (!string.IsNullOrWhiteSpace(ass.DeploymentLocation))
                     {
                         targetPath = ass.DeploymentLocation;
+                    }
+                    else
+                    {
+                        //Executed from where it is placed
+                        ass.DeploymentLocation = targetPath;
                     }
 
                     bool overWrite = ass.Overwrite;
@@ -112,7 +123,7 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
 
         private void LoadJobManifest()
         {
-            this.ZipFile.GetEntry(ManifestName).ExtractToFile(Path.Combine(this.TempDownloadLocation, ManifestName));
+            this.ZipFile.Entries.First(e => e.Name.ToLower() == ManifestName).ExtractToFile(Path.Combine(this.TempDownloadLocation, ManifestName));
 
             var contents = File.ReadAllText(Path.Combine(this.TempDownloadLocation, ManifestName));
             this.Manifest = this.XmlDeserializeFromString<JobManifest>(contents);

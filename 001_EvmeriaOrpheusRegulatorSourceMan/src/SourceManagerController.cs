@@ -166,7 +166,18 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
                             JobCount = i
                         };
 
-                        pm.Process();
+                        try
+                        {
+                            pm.Process();
+                        }
+                        finally
+                        {
+                            pm.ZipFile.Dispose();
+                            if (Directory.Exists(pm.TempDownloadLocation))
+                            {
+                                Directory.Delete(pm.TempDownloadLocation, true);
+                            }
+                        }
                     }
                     else
                     {
@@ -204,7 +215,7 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
                     Console.WriteLine(fileName);
                     this.Common.ExecuteSql(string.Format(@"{0}/{1}", loc, fileName));
 
-                    File.Delete(fileName);
+                    File.Delete(string.Format(@"{0}/{1}", loc, fileName));
 
                     LogWriter.Log(string.Format("{1} : SQL Script '{0}' executed, successfully.", fileName, jobCount), Name, EventLogEntryType.SuccessAudit);
                 }
@@ -267,6 +278,12 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
                 {
                     foreach (var entry in archive.Entries)
                     {
+                        //A folder entry has no name and nothing to extract
+                        if (entry.Name.Length == 0)
+                        {
+                            continue;
+                        }
+
                         FileInfo fiTemp = new FileInfo(Path.Combine(tempUnzip, entry.Name));
                         FileInfo fiTargetDirectory = new FileInfo(Path.Combine(loc, entry.Name));
                         LogWriter.Log(string.Format("{1} : Unpacking file '{0}' to Temporary location '{2}'", fiTemp.Name, jobCount, fiTemp.DirectoryName), Name, EventLogEntryType.Information);
@@ -293,19 +310,20 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
         {
             LogWriter.LogInfomationMsg(string.Format("Getting configuration details:\r\nShredderController: {0} \r\nSourceID: {1}", Name, sourceIdentifier.ToString()), Name);
 
-            SqlDataReader sqlData = new CommonAccess().GetSourceConfiguration(sourceIdentifier);
-
-            while (sqlData.Read())
+            using (SqlDataReader sqlData = new CommonAccess().GetSourceConfiguration(sourceIdentifier))
             {
-                switch (sqlData.GetString(sqlData.GetOrdinal("Name")).ToUpper())
+                while (sqlData.Read())
                 {
-                    case "DATABASENAME":
-                        practiceCode = sqlData.GetString(sqlData.GetOrdinal("Value"));
-                        break;
+                    switch (sqlData.GetString(sqlData.GetOrdinal("Name")).ToUpper())
+                    {
+                        case "DATABASENAME":
+                            practiceCode = sqlData.GetString(sqlData.GetOrdinal("Value"));
+                            break;
 
-                    case "DOWNLOADLOCATION":
-                        this.DownloadLocation = sqlData.GetString(sqlData.GetOrdinal("Value"));
-                        break;
+                        case "DOWNLOADLOCATION":
+                            this.DownloadLocation = sqlData.GetString(sqlData.GetOrdinal("Value"));
+                            break;
+                    }
                 }
             }
 
