@@ -213,9 +213,10 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
                     LogWriter.Log(string.Format("{1} : Found SQL Script '{0}' to execute.", fileName, jobCount), Name, EventLogEntryType.SuccessAudit);
 
                     Console.WriteLine(fileName);
-                    this.Common.ExecuteSql(string.Format(@"{0}/{1}", loc, fileName));
+                    string scriptPath = string.Format(@"{0}/{1}", loc, fileName);
+                    this.Common.ExecuteSql(scriptPath);
 
-                    File.Delete(string.Format(@"{0}/{1}", loc, fileName));
+                    File.Delete(scriptPath);
 
                     LogWriter.Log(string.Format("{1} : SQL Script '{0}' executed, successfully.", fileName, jobCount), Name, EventLogEntryType.SuccessAudit);
                 }
