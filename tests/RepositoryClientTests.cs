@@ -12,7 +12,7 @@ namespace Evmeria.Orpheus.Tests
     /// </summary>
     public sealed class RepositoryClientTests : IClassFixture<RepositoryClientTests.Regulator>
     {
-        private const string ExampleFolder = "002_EvmeriaOrpheusRegulatorServiceRe/example";
+        private const string ExampleFolder = "Evmeria.Orpheus.Regulator.ServiceReference/example";
         private const string ExampleAssembly = "Evmeria.Orpheus.Regulator.ServiceReference.Example";
 
         private readonly Regulator regulator;

@@ -217,10 +217,10 @@ namespace Evmeria.Orpheus.Tests
             string pem = Path.Combine(this.Work, "regulator.pem");
 
             using (new StandIn("stubs/SqlServer", "SqlServerStandIn", sqlPort.ToString(), this.Database,
-                Path.Combine(Processes.Root, "003_EvmeriaOrpheusService/src/CommonData/SourceConfiguration.sql"), rowsFile))
+                Path.Combine(Processes.Root, "Evmeria.Orpheus.Service/CommonData/SourceConfiguration.sql"), rowsFile))
             using (new StandIn("stubs/Regulator", "RegulatorStandIn", this.Jobs, httpsPort.ToString(), Processes.FreePort().ToString(), pem))
             {
-                this.ProgramFolder = Processes.Deploy("001_EvmeriaOrpheusRegulatorSourceMan", "Evmeria.Orpheus.Regulator.SourceManager.Controller", new Dictionary<string, string>
+                this.ProgramFolder = Processes.Deploy("Evmeria.Orpheus.Regulator.SourceManager.Controller", "Evmeria.Orpheus.Regulator.SourceManager.Controller", new Dictionary<string, string>
                 {
                     { "ControllerName", "SourceManager" },
                     { "SourceID", "1" },
