@@ -9,7 +9,6 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Reflection;
 using EventLogEntryType = Evmeria.Orpheus.Service.Logging.EventLogEntryType;
 
 namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
@@ -46,8 +45,8 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
 
             if (fi.Exists)
             {
-                string _TempFileVersion = System.Diagnostics.FileVersionInfo.GetVersionInfo(fiTemp.FullName).FileVersion;
-                string TargetFileVersion = System.Diagnostics.FileVersionInfo.GetVersionInfo(fi.FullName).FileVersion;
+                string _TempFileVersion = FileVersionInfo.GetVersionInfo(fiTemp.FullName).FileVersion;
+                string TargetFileVersion = FileVersionInfo.GetVersionInfo(fi.FullName).FileVersion;
 
                 LogWriter.Log(string.Format("{1} : File '{0}' Exists = V{3}.  Deployment file = V{2}", fi.FullName, jobCount, _TempFileVersion, TargetFileVersion), this._SourceName, EventLogEntryType.Information);
 
@@ -120,14 +119,14 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
         /// <summary>
         /// Excutes an Executable File (*.exe)
         /// </summary>
-        /// <param name="ass"></param>
-        internal void ExecuteExe(global::Evmeria.Orpheus.Regulator.SourceManager.Controller.Assembly ass)
+        /// <param name="assembly"></param>
+        internal void ExecuteExe(Assembly assembly)
         {
-            using (Process id = new Process())
+            using (Process process = new Process())
             {
-                id.StartInfo.FileName = System.IO.Path.Combine(ass.DeploymentLocation, ass.Name);
-                id.StartInfo.CreateNoWindow = true;
-                id.Start();
+                process.StartInfo.FileName = Path.Combine(assembly.DeploymentLocation, assembly.Name);
+                process.StartInfo.CreateNoWindow = true;
+                process.Start();
             }
         }
 
@@ -137,12 +136,10 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
         /// <param name="filePath"></param>
         internal void ExecuteSql(string filePath)
         {
-            string connetionString = null;
-
-            connetionString = ConfigurationManager.AppSettings["DBConnection"];
+            string connectionString = ConfigurationManager.AppSettings["DBConnection"];
             string script = File.ReadAllText(filePath);
 
-            using (SqlConnection conn = new SqlConnection(connetionString))
+            using (SqlConnection conn = new SqlConnection(connectionString))
             {
                 ServerConnection srvConn = new ServerConnection(conn);
                 Server server = new Server(srvConn);

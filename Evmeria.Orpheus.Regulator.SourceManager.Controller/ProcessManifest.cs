@@ -11,7 +11,6 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
     class ProcessManifest
     {
         const string ManifestName = "job.manifest";
-        int i = 0;
         string sourceName;
 
         public ProcessManifest(string name)
@@ -39,9 +38,9 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
 
             if (this.Manifest != null)
             {
-                Common _CommonTask = new Common(this.RegulatorRecycleBin, this.sourceName);
+                Common common = new Common(this.RegulatorRecycleBin, this.sourceName);
 
-                this.UnPack(_CommonTask);
+                this.UnPack(common);
 
                 if (this.Assemblies.Count() > 0)
                 {
@@ -56,16 +55,16 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
             }
         }
 
-        private void ExecuteAssembly(Assembly ass)
+        private void ExecuteAssembly(Assembly assembly)
         {
-            switch (ass.FileType.ToUpper().TrimStart(new char[] { '.' }))
+            switch (assembly.FileType.ToUpper().TrimStart(new char[] { '.' }))
             {
                 case "EXE":
-                    new Common(this.sourceName).ExecuteExe(ass);
+                    new Common(this.sourceName).ExecuteExe(assembly);
                     break;
 
                 case "SQL":
-                    new Common(this.sourceName).ExecuteSql(Path.Combine(ass.DeploymentLocation, ass.Name));
+                    new Common(this.sourceName).ExecuteSql(Path.Combine(assembly.DeploymentLocation, assembly.Name));
                     break;
 
                 default:
@@ -89,22 +88,20 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
 
                 if (this.Manifest.Assemblies.Any(e => e.Name.ToLower() == fiTemp.Name.ToLower()))
                 {
-                    Assembly ass = this.Manifest.Assemblies.First(e => e.Name.ToLower() == fiTemp.Name.ToLower());
-                    if (!string.IsNullOrWhiteSpace(ass.DeploymentLocation))
+                    Assembly assembly = this.Manifest.Assemblies.First(e => e.Name.ToLower() == fiTemp.Name.ToLower());
+                    if (!string.IsNullOrWhiteSpace(assembly.DeploymentLocation))
                     {
-                        targetPath = ass.DeploymentLocation;
+                        targetPath = assembly.DeploymentLocation;
                     }
                     else
                     {
                         //Executed from where it is placed
-                        ass.DeploymentLocation = targetPath;
+                        assembly.DeploymentLocation = targetPath;
                     }
 
-                    bool overWrite = ass.Overwrite;
-
-                    if (ass.Executable)
+                    if (assembly.Executable)
                     {
-                        this.Assemblies.Add(ass);
+                        this.Assemblies.Add(assembly);
                     }
                 }
                 FileInfo fi = new FileInfo(Path.Combine(targetPath, entry.Name));
