@@ -14,7 +14,7 @@ using System.Threading;
 
 namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
 {
-    class SourceManagerController : global::Evmeria.Orpheus.Service.Control.Controller
+    class SourceManagerController : Evmeria.Orpheus.Service.Control.Controller
     {
         private string downloadLocation = @"C:\Program Files (x86)\Selvoto\EDT\SourceManDownload\";
         private string regulatorRecycleBin = @"C:\Program Files (x86)\Selvoto\EDT\_TEMP\";
@@ -109,10 +109,10 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
         internal void GetNewJobs()
         {
             //Service proxy to Regulator get new source versions
-            IRepositoryService client = new ServiceReference.Repository().CreateClient();
+            IRepositoryService client = new Repository().CreateClient();
             //Service call to get available jobs for this practice.
             LogWriter.LogInfomationMsg(string.Format("About GetJobs for Practice: {0}", this.practiceCode), Name);
-            JobData[] jobArray = (from e in client.GetJob(this.practiceCode.Trim()) select e).ToArray();
+            JobData[] jobArray = client.GetJob(this.practiceCode.Trim());
             LogWriter.LogInfomationMsg(string.Format("{0} jobs to process", jobArray.Length), Name);
 
             int i = 0;
@@ -121,7 +121,7 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
             {
                 i++;
                 LogWriter.LogInfomationMsg(string.Format("Processing jobs {0} of {1}", i, jobArray.Length), Name);
-                job.JobType = global::Evmeria.Orpheus.Regulator.ServiceReference.RepositoryService.JobType.Deployment;
+                job.JobType = JobType.Deployment;
 
                 try
                 {
@@ -146,7 +146,7 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
                     LogWriter.LogInfomationMsg(string.Format("{1} : {0}, downloaded successfully", fullFileName, i), Name);
 
                     //Update source provenance
-                    job.Status = ServiceReference.RepositoryService.StatusType.Downloaded;
+                    job.Status = StatusType.Downloaded;
                     client.UpdateStatus(job);
 
                     bool hasManifest;
@@ -186,7 +186,7 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
 
                     LogWriter.LogInfomationMsg(string.Format("{1} : {0}, Installed successfully", fullFileName, i), Name);
 
-                    job.Status = ServiceReference.RepositoryService.StatusType.Installed;
+                    job.Status = StatusType.Installed;
                     client.UpdateStatus(job);
                 }
                 catch (Exception ex)
@@ -194,7 +194,7 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
                     int? logItemId = null;
                     LogWriter.Log(string.Format("{1} : {0}, Failed to install. \r\nError: {2}", fullFileName, i, ex.ToString()), Name, EventLogEntryType.Error, ref logItemId);
 
-                    job.Status = ServiceReference.RepositoryService.StatusType.Error;
+                    job.Status = StatusType.Error;
                     job.LogItemID = logItemId;
                     client.UpdateStatus(job);
                 }
@@ -286,11 +286,11 @@ namespace Evmeria.Orpheus.Regulator.SourceManager.Controller
                         }
 
                         FileInfo fiTemp = new FileInfo(Path.Combine(tempUnzip, entry.Name));
-                        FileInfo fiTargetDirectory = new FileInfo(Path.Combine(loc, entry.Name));
+                        FileInfo fiTarget = new FileInfo(Path.Combine(loc, entry.Name));
                         LogWriter.Log(string.Format("{1} : Unpacking file '{0}' to Temporary location '{2}'", fiTemp.Name, jobCount, fiTemp.DirectoryName), Name, EventLogEntryType.Information);
                         entry.ExtractToFile(fiTemp.FullName, true);
 
-                        this.Common.MoveFileToTargetDirectory(jobCount, entry, fiTemp, fiTargetDirectory);
+                        this.Common.MoveFileToTargetDirectory(jobCount, entry, fiTemp, fiTarget);
                     }
 
                     archive.Dispose();
