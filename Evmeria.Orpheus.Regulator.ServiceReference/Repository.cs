@@ -64,7 +64,7 @@ namespace Evmeria.Orpheus.Regulator.ServiceReference
                 BypassProxyOnLocal = false,
                 MaxBufferSize = int.MaxValue,
                 MaxBufferPoolSize = 2149483647L,
-                MaxReceivedMessageSize = 2147483647,
+                MaxReceivedMessageSize = int.MaxValue,
                 TransferMode = TransferMode.Buffered,
                 UseDefaultWebProxy = true,
             };
@@ -96,7 +96,7 @@ namespace Evmeria.Orpheus.Regulator.ServiceReference
                 SendTimeout = new TimeSpan(0, 5, 0),
                 BypassProxyOnLocal = false,
                 MaxBufferPoolSize = 2149483647L,
-                MaxReceivedMessageSize = 2147483647,
+                MaxReceivedMessageSize = int.MaxValue,
                 UseDefaultWebProxy = true,
             };
         }
